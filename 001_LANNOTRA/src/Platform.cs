@@ -100,13 +100,18 @@ namespace LANNOTRA
             }
             else if (rStr == "CE7")
             {
-                // A CE7 report without an AM33 CPU leaves OSID and Diff as they were before this
-                // call.
+                // A CE7 report with an AM33 CPU is CE7_ARM; any other CPU is CE7_X86.
                 if (CPUName.IndexOf("AM33") >= 0)
                 {
                     OSID = (int)OSType.CE7_ARM;
                     Append("CE7_ARM");
                     Diff = 2;
+                }
+                else
+                {
+                    OSID = (int)OSType.CE7_X86;
+                    Append("CE7_X86");
+                    Diff = 1;
                 }
             }
             else

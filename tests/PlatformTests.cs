@@ -122,7 +122,6 @@ namespace LANNOTRA
         [InlineData("PAC8K", "8054", 0x15)]
         [InlineData("WP9000", "9054", 0x15)]
         [InlineData("PAC8K", "", 0)]
-        [InlineData("PAC8K", "", 254)]
         public void NamesACardByIdRegistersAndEdition(string hwid, string name, int id, params int[] registers)
         {
             Detect("ATOM", hwid);

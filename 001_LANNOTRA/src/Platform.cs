@@ -52,13 +52,10 @@ namespace LANNOTRA
         }
         public static string GetVersion()
         {
-            System.Reflection.Assembly assem = System.Reflection.Assembly.GetExecutingAssembly();
-            System.Reflection.AssemblyName assemName = assem.GetName();
-            return assemName.Version.ToString();
+            return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
         }
         public static string GetAppPath()
         {
-            string AppPath = string.Empty;
             string fullpath = string.Empty;
             if (OSID == (int)OSType.PC || OSID == (int)OSType.XPE)
             {
@@ -66,10 +63,9 @@ namespace LANNOTRA
             }
             else
             {
-                fullpath = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.Substring(0);
+                fullpath = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
             }
-            AppPath = System.IO.Path.GetDirectoryName(fullpath);
-            return AppPath;
+            return System.IO.Path.GetDirectoryName(fullpath);
         }
         public static int GetPlatForm()
         {
@@ -224,7 +220,7 @@ namespace LANNOTRA
         public static string ChangeToSlot(byte slot)
         {
             int id = ChangeSlot(slot);
-            String Msg = String.Format("ChangeSlot " + slot.ToString() + " " + id.ToString());
+            String Msg = "ChangeSlot " + slot.ToString() + " " + id.ToString();
             Append(Msg);
             if (id == -1)
             {
@@ -444,8 +440,7 @@ namespace LANNOTRA
         }
         public static int GetSlotCount()
         {
-            int CNT = 0;
-            CNT = Sys.GetSlotCount();
+            int CNT = Sys.GetSlotCount();
             string Msg = string.Format("slot cnt {0}", CNT);
             Append(Msg);
             return CNT;
@@ -468,7 +463,7 @@ namespace LANNOTRA
         {
             uint RetVal = 0;
             PAC_IO.ReadDI(IntPtr.Zero, slot, DI_Ch, ref RetVal);
-            return (uint)RetVal;
+            return RetVal;
         }
 
         private static uint[] i8KDOVal = new uint[8];
